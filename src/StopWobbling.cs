@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class StopWobbling : ClickableScript {
+    
+    public override void ExecuteClickScript() {
+        Debug.Log("Stops Wobbling...");
+        // Expects a WobbleZ on the same object.
+        WobbleZ WobbleScript = GetComponent<WobbleZ>();
+        WobbleScript.StopWobbling();
+    }
+}
