@@ -24,6 +24,7 @@ public class Frame : MonoBehaviour
     {
         // Created in Awake so clickables can register in their Start.
         ClickablesRegistered = new List<Clickable>();
+        ClickablesToHideOnAction = new List<Clickable>();
     }
 
     private void Start()
