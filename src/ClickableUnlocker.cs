@@ -48,7 +48,7 @@ public class ClickableUnlocker : MonoBehaviour {
         //This is for the one timer that unlocks the key and activates the next scene.
         if (clickabletoo && OneTimer)
         {
-            if (!clickabletoo.Hidden)
+            if (clickabletoo.Hidden)
             {
                 // Requires at least 50 frames since the last trigger before a left click counts
                 // again.

@@ -174,20 +174,19 @@ public class JobTests
         Scene.Click(present.gameObject);
         Assert.True(Shown(key) && Shown(stairs));
 
-        // The one-timer unhides again, refreshing the sprite, on a left click 50 frames after the last.
-        var sprite = stairs.GetComponent<SpriteRenderer>();
-        sprite.enabled = false;
+        // The one-timer unhides a hidden UnlockToo again on a left click 50 frames after the last.
+        stairs.Hide();
         for (int i = 0; i < 47; i++)
             Scene.Step();
         Scene.Step(KeyCode.Mouse0);
-        Assert.False(sprite.enabled);
+        Assert.False(Shown(stairs));
         Scene.Step();
         Scene.Step(KeyCode.Mouse0);
-        Assert.True(sprite.enabled);
-        sprite.enabled = false;
+        Assert.True(Shown(stairs));
+        stairs.Hide();
         Scene.Step();
         Scene.Step(KeyCode.Mouse0);
-        Assert.False(sprite.enabled);
+        Assert.False(Shown(stairs));
     }
 
     [Fact]
