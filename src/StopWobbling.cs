@@ -5,7 +5,6 @@ public class StopWobbling : ClickableScript {
     public override void ExecuteClickScript() {
         Debug.Log("Stops Wobbling...");
         // Expects a WobbleZ on the same object.
-        WobbleZ WobbleScript = GetComponent<WobbleZ>();
-        WobbleScript.StopWobbling();
+        GetComponent<WobbleZ>().StopWobbling();
     }
 }

@@ -13,9 +13,8 @@ public class WobbleZ : MonoBehaviour {
     public void StopWobbling() {
         transform.position = finalPosition;
         //disable this script
-        WobbleZ thing = GetComponent<WobbleZ>();
         // Disabling the component stops Update, leaving the object at the final position.
-        thing.enabled = false;
+        GetComponent<WobbleZ>().enabled = false;
     }
 
 	void Start () {
